@@ -20,9 +20,7 @@ public class GUIFunction : MonoBehaviour {
 
 	void Start () {
 	
-		// Starts true so the first Escape press flips it to false and resumes rather than pausing
-		// again.
-		isGamePause = true;
+		isGamePause = false;
 
 		HUD.SetActive (true);
 
