@@ -57,10 +57,11 @@ public class GUIFunction : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(Input.GetKeyDown(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape) && !GameFailed.activeSelf && !GameComplete.activeSelf)
 		{
 			// Escape toggles the panel and audio but leaves Time.timeScale as it is, unlike the
-			// pause button path.
+			// pause button path; closing the panel also undoes that path's frozen time and hidden
+			// HUD. It does nothing over the fail and complete panels.
 			isGamePause = !isGamePause;
 			if(isGamePause)
 			{
@@ -73,6 +74,8 @@ public class GUIFunction : MonoBehaviour {
 				GamePause.SetActive(false);
 				pauseButton.SetActive(true);
 				AudioListener.pause = false;
+				Time.timeScale = 1;
+				HUD.SetActive (true);
 			}
 		}
 

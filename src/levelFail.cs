@@ -18,10 +18,10 @@ public class levelFail : MonoBehaviour {
 	void OnCollisionEnter(Collision _col)
 	{
 		
-		if(_col.gameObject.tag == "road" || _col.gameObject.tag == "OffRoad" )
+		if(!IsInvoking("MissionFail") && (_col.gameObject.tag == "road" || _col.gameObject.tag == "OffRoad"))
 		{
 			GUIFunction.isGamePause = true;
-			// The panel is delayed 1 s; the pause flag is set right away.
+			// The panel is delayed 1 s, once for all the hits before it; the pause flag is set right away.
 			Invoke("MissionFail",1f);
 		}
 	}

@@ -83,6 +83,11 @@ namespace UnityEngine
 			Engine.invokes.Add((this, methodName, Engine.time + time));
 		}
 
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.invokes.Exists(i => i.behaviour == this && i.method == methodName);
+		}
+
 		public static void print(object message)
 		{
 			Console.WriteLine(message);

@@ -53,6 +53,10 @@ public class LevelTests : HostTest
 		Assert.False(Active("GamePause"));
 		Assert.True(Active("pauseButton"));
 		Assert.False(AudioListener.pause);
+		Play("pause", "key Escape");
+		Assert.False(Active("GamePause"));
+		Assert.True(Active("HUD"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -63,6 +67,9 @@ public class LevelTests : HostTest
 		Assert.StartsWith("Game Over\n" + FailAds, Play("wait 0.4"));
 		Assert.True(Active("GameFailed"));
 		Assert.Equal(0, Time.timeScale);
+		Play("key Escape", "key Escape");
+		Assert.True(GUIFunction.isGamePause);
+		Assert.False(Active("GamePause"));
 		Assert.DoesNotContain("Game Over", Play("Restart"));
 	}
 
@@ -91,6 +98,8 @@ public class LevelTests : HostTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.StartsWith("ad: CompleteAd_Unity_Admob_Applovin_StartAppIntertitial\nad: nativeaddLarge\n", Play("wait 0.2"));
 		Assert.Equal(0, Time.timeScale);
+		Play("key Escape");
+		Assert.True(GUIFunction.isGamePause);
 		Play("Next");
 		Assert.Equal(3, Menu.Level);
 		Assert.True(Active("LevelStart3"));
@@ -114,10 +123,12 @@ public class LevelTests : HostTest
 		Play("collide Finish", "wait 1.1");
 		Assert.False(GUIFunction.isGamePause);
 		Assert.False(Active("GameFailed"));
+		// The cargo hits the road and the off-road ground in one step.
+		Engine.objects.Find(o => o.name == "cargo").SendMessage("OnCollisionEnter", new Collision { gameObject = Engine.objects.Find(o => o.name == "road") });
 		Play("collide OffRoad");
 		Assert.True(GUIFunction.isGamePause);
 		Assert.False(Active("GameFailed"));
-		Assert.StartsWith(FailAds + FailAds, Play("wait 1.1"));
+		Assert.StartsWith(FailAds + FailAds + "scene1 |", Play("wait 1.1"));
 		Assert.True(Active("GameFailed"));
 		Assert.Equal(0, Time.timeScale);
 	}
